@@ -176,8 +176,8 @@ public static partial class Scenes
         With<AudioSource>(coins.vehicleRev[0]);
         Wire(coins);
 
-        Volume(menu.volumeSilder_ref, sound.changeVolume);
-        Volume(menu.musicSilder_ref, sound.changeMusic_Vol);
+        Volume(menu.volumeSilder_ref, () => SoundManager_Script._instance.changeVolume());
+        Volume(menu.musicSilder_ref, () => SoundManager_Script._instance.changeMusic_Vol());
         Hide("loadingScreenObject", "level_selection", "aboutUs_Dialoug", "settings_Dialoug", "inAppSheet", "vehicleSelection",
             "garage", "ModeSelectionScreen", "FreeModeScreen", "ChallengeModeScreen", "ModeSelectionScreen_OpenWorld",
             "rateusdialogue", "ExitRewardDialogue", "Store_Dialoug", "bikeParent", "planeParent", "truckParent", "bikeControls",
@@ -186,15 +186,11 @@ public static partial class Scenes
             "colorPicker2", "colorPicker3", "colorPicker4");
     }
 
-    /// <summary>The editor's On Value Changed: the slider calls the sound manager.</summary>
+    /// <summary>The editor's On Value Changed: the slider calls the sound manager that plays.</summary>
     static void Volume(Slider slider, Action call)
     {
         slider.value = 1f;
         slider.onValueChanged.AddListener(v => call());
     }
 
-    public static void Level1()
-    {
-        Begin();
-    }
 }

@@ -80,6 +80,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
     public int xp;
     // Use this for initialization
     void Awake () {
+        msh = this;
         Time.timeScale = 1;
         city.SetActive(true);
         // Only the first store flag that is true picks the privacy link and icon. Each flag maps

@@ -216,6 +216,7 @@ public class VehicleSelection_Handler : MonoBehaviour
                 SoundManager_Script._instance.buttonClickSound();
             }
             PlayerPrefs.SetInt("selectedCar", shownId);
+            GameConstant.vehicleNo = shownId;
             StartCoroutine(delayedSceneStart());
         }
         else
