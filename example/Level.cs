@@ -101,6 +101,7 @@ public static partial class Scenes
         }
         foreach (GameObject car in view.VehicleNo.Take(4)) With<RCC_CarControllerV3>(car);
         With<AeroplaneController>(view.VehicleNo[4]);
+        view.VehicleNo[4].GetComponent<Rigidbody>().isKinematic = true;
         view.levelCompleteCam = Child(level, "levelCompleteCam", false);
         view.cutScene = Child(level, "levelCutScene", false);
         if (number == 3)
@@ -117,7 +118,7 @@ public static partial class Scenes
         GameObject level = Child(parent, "ChallengeLevel" + number, false);
         With<ChalangeModehandler>(level).objectiveText = "Challenge " + number + ": park before the time runs out.";
         Player(Child(level, "ChallengeCar"));
-        if (number == 1) Parking(level, "ChallengeParking", true, true);
+        if (number > 0) Parking(level, "ChallengeParking", true, true);
         return level;
     }
 
