@@ -40,7 +40,19 @@ public static class Program
         string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         string arg = words.Length > 1 ? words[1] : "";
-        switch (words[0])
+        try
+        {
+            Run(words[0], arg, words);
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
+        {
+            Engine.Output("cannot read: " + line.Trim());
+        }
+    }
+
+    static void Run(string command, string arg, string[] words)
+    {
+        switch (command)
         {
             case "click": Click(arg, words.Skip(2).ToArray()); break;
             case "value": Value(arg, words.Length > 2 ? words[2] : ""); break;
@@ -55,7 +67,7 @@ public static class Program
             case "prefs":
                 foreach (KeyValuePair<string, object> p in Engine.Prefs()) Engine.Output("pref " + p.Key + " = " + Format(p.Value));
                 break;
-            default: Engine.Output("unknown command: " + words[0]); break;
+            default: Engine.Output("unknown command: " + command); break;
         }
     }
 

@@ -29,7 +29,7 @@ namespace UnityEngine
         internal static int pendingScene = -1;
         static bool building;
         static readonly Dictionary<FieldInfo, object> snapshot = new Dictionary<FieldInfo, object>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         class Contact
         {
@@ -294,15 +294,14 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
-            if (!methods.TryGetValue(key, out MethodInfo found))
+            if (!methods.TryGetValue((type, name, parameters), out MethodInfo found))
             {
                 for (Type t = type; found == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
                 {
                     found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters);
                 }
-                methods[key] = found;
+                methods[(type, name, parameters)] = found;
             }
             return found;
         }

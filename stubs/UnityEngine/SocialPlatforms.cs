@@ -71,7 +71,7 @@ namespace UnityEngine.SocialPlatforms
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            bool ok = user.authenticated && progress >= 100.0;
+            bool ok = user.authenticated && !string.IsNullOrEmpty(achievementID) && progress >= 100.0;
             if (ok && !achievements.Contains(achievementID))
             {
                 achievements.Add(achievementID);
