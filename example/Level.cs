@@ -46,8 +46,8 @@ public static partial class Scenes
         timer.TimerText = With<Text>(Child(Obj("timeBar"), "TimerText"));
         timer.TimerVal = 100;
         timer.mm_ss = true;
-        RewardTimer(Obj("RewardedVideoDialogue"));
-        RewardTimer(Obj("RewardedVideoDialogue_Plane"));
+        ReviveDialog(Obj("RewardedVideoDialogue"));
+        ReviveDialog(Obj("RewardedVideoDialogue_Plane"));
 
         gp.totalLevels_Parent = Obj("totalLevels_Parent");
         gp.totalLevels = Enumerable.Range(0, 16).Select(i => CareerLevel(gp, i)).ToArray();
@@ -70,7 +70,7 @@ public static partial class Scenes
     }
 
     /// <summary>A revive dialog whose countdown text sits in the dialog.</summary>
-    static void RewardTimer(GameObject dialog)
+    static void ReviveDialog(GameObject dialog)
     {
         RewardTimer timer = With<RewardTimer>(Child(dialog, "RewardTimer"));
         timer.TimerText = With<Text>(Child(dialog, "RewardTimerText"));

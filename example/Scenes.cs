@@ -29,7 +29,7 @@ public static partial class Scenes
 
     static T Add<T>(string name) where T : Component, new()
     {
-        return Obj(name).GetComponent<T>() ?? Obj(name).AddComponent<T>();
+        return With<T>(Obj(name));
     }
 
     static GameObject Child(GameObject parent, string name, bool active = true)
