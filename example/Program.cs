@@ -185,7 +185,8 @@ public static class Program
         return value is float f ? f.ToString("0.###", CultureInfo.InvariantCulture) : value.ToString();
     }
 
-    static Component Component(GameObject go, Type type)
+    /// <summary>The object's component of that type, if it has one.</summary>
+    internal static Component Component(GameObject go, Type type)
     {
         return Engine.Components(go).FirstOrDefault(type.IsInstanceOfType);
     }

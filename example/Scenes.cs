@@ -89,7 +89,7 @@ public static partial class Scenes
 
     static Component Attach(GameObject go, Type type)
     {
-        return Engine.Components(go).FirstOrDefault(type.IsInstanceOfType)
+        return Program.Component(go, type)
             ?? (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
     }
 
