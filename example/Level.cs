@@ -32,6 +32,7 @@ public static partial class Scenes
         Many(Obj("planealtitudeBar"), "Child", 2);
         Many(Obj("planespeedBar"), "Child", 2);
         With<Button>(Obj("boostButton"));
+        buttons["Gameplay_Script_Handler.PlaneBoostButton"] = Obj("boostButton");
         With<Image>(Child(Obj("boostButton"), "boostFiller"));
         GameObject planeCamera = Child(Child(Obj("planecam"), "planeCamPivot"), "PlaneCamera");
         With<AudioListener>(planeCamera);

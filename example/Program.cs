@@ -9,9 +9,19 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
+using UnityStandardAssets.Vehicles.Aeroplane;
 
 public static class Program
 {
+    /// <summary>What only the store's paid answer calls; no button does.</summary>
+    static readonly string[] paidOnly = { "VehicleSelection.UnlockAllCarMech", "VehicleSelection.UnlockAllBikeMech",
+        "VehicleSelection.UnlockAllPlaneMech", "VehicleSelection.UnlockAllTruckMech", "MyStoreHandler.setTotalCoins" };
+
+    /// <summary>The plugin stand-ins whose public fields are the state the scripts set.</summary>
+    static readonly Type[] plugins = { typeof(AeroplaneController), typeof(AutoCam), typeof(RCC_MobileButtons),
+        typeof(RCC_CarControllerV3), typeof(SWS.splineMove), typeof(CameraFilterPack_Blur_Radial) };
+
     public static void Main(string[] args)
     {
         Fresh();
@@ -83,8 +93,13 @@ public static class Program
             Engine.Output("no method " + target + " with " + args.Length + " argument(s)");
             return;
         }
-        // The store and the ad network call these back; no button does.
-        if (typeof(IGSSInAppPurchases).IsAssignableFrom(type) && method.Name == "PurchaseSuccessful")
+        if (!typeof(MonoBehaviour).IsAssignableFrom(type))
+        {
+            Engine.Output("no button calls " + target + ": " + type.Name + " is not one of the game's components");
+            return;
+        }
+        // The store calls these back; no button does.
+        if ((typeof(IGSSInAppPurchases).IsAssignableFrom(type) && method.Name == "PurchaseSuccessful") || paidOnly.Contains(type.Name + "." + method.Name))
         {
             Engine.Output("no button calls " + target + ": only the store does");
             return;
@@ -106,6 +121,13 @@ public static class Program
         {
             Type p = parameters[i].ParameterType;
             values[i] = p.IsEnum ? Enum.Parse(p, args[i]) : Convert.ChangeType(args[i], p, CultureInfo.InvariantCulture);
+        }
+        // A shut button ignores the touch.
+        if (Scenes.buttons.TryGetValue(target + string.Concat(values.Select(v => " " + v)), out GameObject button)
+            && !(button.activeInHierarchy && button.GetComponent<Button>().interactable))
+        {
+            Engine.Output(button.name + " is not interactable");
+            return;
         }
         try
         {
@@ -172,6 +194,9 @@ public static class Program
                 AudioSource a => "clip " + (a.clip != null ? a.clip.name : "none") + (a.isPlaying ? " playing" : "") + " volume " + Format(a.volume) + (a.enabled ? "" : " disabled"),
                 Animation a => "clip " + (a.clipName ?? "none") + (a.enabled ? "" : " disabled"),
                 Rigidbody r => "kinematic " + r.isKinematic,
+                Transform t => "position " + Format(t.position) + " localPosition " + Format(t.localPosition) + " rotation " + Format(t.eulerAngles),
+                Behaviour b when plugins.Contains(b.GetType()) => (b.enabled ? "enabled" : "disabled") + string.Concat(b.GetType()
+                    .GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(f => " " + f.Name + " " + Format(f.GetValue(b)))),
                 Behaviour b => b.enabled ? "enabled" : "disabled",
                 _ => null
             };
@@ -182,6 +207,7 @@ public static class Program
 
     static string Format(object value)
     {
+        if (value is Vector3 v) return "(" + Format(v.x) + ", " + Format(v.y) + ", " + Format(v.z) + ")";
         return value is float f ? f.ToString("0.###", CultureInfo.InvariantCulture) : value.ToString();
     }
 

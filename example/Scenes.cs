@@ -11,9 +11,13 @@ public static partial class Scenes
 {
     static Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
 
+    /// <summary>The editor's On Click of this scene's buttons that can be shut: the call, and its button.</summary>
+    internal static Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
+
     static void Begin()
     {
         named = new Dictionary<string, GameObject>();
+        buttons = new Dictionary<string, GameObject>();
     }
 
     /// <summary>This scene's object of that name, made the first time it is asked for.</summary>
@@ -127,7 +131,11 @@ public static partial class Scenes
         store.firstPack = 1000;
         store.secondPack = 5000;
         store.thirdPack = 10000;
-        store.pelderixInApp = billing;
+        // The coin store's own product list, in its own order; its object stays inactive, so its Awake never
+        // competes with the menu's billing instance.
+        store.pelderixInApp = With<PELDERIXInAppPurchases>(Child(store.gameObject, "pelderixInApp", false));
+        store.pelderixInApp.SKUS = new[] { "remove_ads", "unlock_levels", "coins_pack_small", "coins_pack_medium", "coins_pack_large",
+            "unlock_cars", "unlock_everything" }.Select(id => new SKU { ID = id }).ToList();
         Wire(store);
 
         Add<GoogleGameCenter>("GoogleGameCenter");
@@ -141,7 +149,14 @@ public static partial class Scenes
         {
             With<Button>(button).interactable = false;
         }
+        for (int i = 1; i <= 4; i++) buttons["Menus_Script_Handler.PlayLevel_challenge " + i] = menu.level_challenge[i - 1];
+        buttons["Menus_Script_Handler.ChallengeModeActive"] = menu.levelChalange_Parent;
         With<Image>(Obj("privacyButton"));
+        menu.fb_Link = "https://facebook.example/samplestudio";
+        menu.youTube_Link = "https://youtube.example/samplestudio";
+        menu.twitterLink = "https://twitter.example/samplestudio";
+        menu.gPlus_Link = "https://plus.example/samplestudio";
+        menu.aboutUs_text = "Sample Studio: driving, parking and flying missions.";
         Wire(menu);
 
         VehicleSelection garage = Add<VehicleSelection>("Menus_Script_Handler");

@@ -325,6 +325,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
     IEnumerator RespawnAfterReward_Plane()
     {
         GasFiller.fillAmount = 0.5f;
+        isFuelFiller = false;
         timerFiller_plane_sprite.fillAmount = 0;
         RewardedVideoDialogue_Plane.SetActive(false);
         if (SoundManager_Script._instance != null)
@@ -468,6 +469,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
         loadingScreenObject.SetActive(true);
         yield return new WaitForSeconds(2f);
         loadingScreenObject.SetActive(false);
+        showPrimaryObjectives();
     }
 
     IEnumerator loadScreenDisplay()
@@ -612,6 +614,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
 
             if (GasFiller.fillAmount <= 0.0f && !isFuelFiller)
             {
+                isFuelFiller = true;
                 StartCoroutine(PlaneFuelEndCounter());
                 // The fail dialog waits until the plane revive timer image reads exactly full.
                 if (timerFiller_plane_sprite.fillAmount == 1)
@@ -937,7 +940,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
 
             if (PlayerPrefs.GetString(GameConstant.challengeModePref, "no") == "yes")
             {
-                CustomAnalytics.logLevelCompleted("ChallengeMode", "Level", GameConstant.challenge_currentLevelPref + string.Empty);
+                CustomAnalytics.logLevelCompleted("ChallengeMode", "Level", PlayerPrefs.GetInt(GameConstant.challenge_currentLevelPref, 1) + string.Empty);
                 // Challenge progress likewise rises only when the highest unlocked challenge level
                 // is completed.
                 if (PlayerPrefs.GetInt(GameConstant.challenge_currentLevelPref, 1) ==
@@ -945,7 +948,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
                 {
                     PlayerPrefs.SetInt(GameConstant.unlockLevel_challengPrefs,
                         PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs, 1) + 1);
-                    CustomAnalytics.logLevelCompleted("ChallengeMode", "Level", GameConstant.unlockLevel_challengPrefs + string.Empty);
+                    CustomAnalytics.logLevelCompleted("ChallengeMode", "Level", PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs, 1) + string.Empty);
                     unlockedLevel_Prefs_challenge =
                         PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs, 1);
                     // Challenge progress is capped at 4.

@@ -471,6 +471,8 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
         {
             SoundManager_Script._instance.buttonClickSound();
         }
+        aboutUs_Dialoug.SetActive(temp);
+        aboutUs_Text_UI.text = aboutUs_text;
         CustomAnalytics.logDesignEvent("AboutUs");
     }
 	public void settingsDialoug(bool temp)
@@ -673,12 +675,8 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
     public void level_selection_initaliztion_Challenge()
     {
         Time.timeScale = 1;
-        // Shares unlockAllButton and rewardedAdsButton with career mode. Fully unlocking challenge
-        // levels hides them even if career levels are still locked.
         if (PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs) >= level_challenge.Length)
         {
-            unlockAllButton.SetActive(false);
-            rewardedAdsButton.SetActive(false);
             chalengelevelButton_Inapp.interactable = false;
         }
         CustomAnalytics.logDesignEvent("ChallenegeModeSelection");
@@ -711,9 +709,9 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
     }
     public void levelCheck_Challenge()
     {
-        // Challenge levels default to 0 unlocked, unlike career levels, which default to 1. With
-        // no purchase, every challenge button stays non-interactable.
-        playerPrefUnlockValue_challenge = PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs, 0);
+        // Challenge levels default to 1 unlocked, as career levels and the gameplay's challenge
+        // progress do.
+        playerPrefUnlockValue_challenge = PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs, 1);
         if (playerPrefUnlockValue_challenge > level_challenge.Length)
         {
             playerPrefUnlockValue_challenge = level_challenge.Length;

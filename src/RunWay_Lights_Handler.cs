@@ -13,7 +13,7 @@ public class RunWay_Lights_Handler : MonoBehaviour {
     }
 	
 	private IEnumerator Delayed_RunWayLight () {
-        if (temp < transform.childCount - 1)
+        if (temp < transform.childCount)
         {
             lightNumber = transform.GetChild(temp).gameObject;
 

@@ -734,9 +734,7 @@ public class VehicleSelection : MonoBehaviour , IGSSInAppPurchases,RewardedVideo
 			SoundManager_Script._instance.buttonClickSound ();
 		}
 		GameConstant.plane_no = plane;
-		// The plane number is also stored in the bike texture slot. The plane texture is set only
-		// after the mode switch.
-		GameConstant.Bike_Texture_no = plane;
+		GameConstant.Plane_Texture_no = plane;
 
 		if (GameConstant.isFreeMod) {
 			this.gameObject.GetComponent<Menus_Script_Handler>().PlaneMode();

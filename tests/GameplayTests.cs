@@ -367,6 +367,23 @@ public class GameplayTests : Play
         Assert.False(Get<Rigidbody>("Vehicle4").isKinematic);
         Assert.True(Active("planeControls"));
         Assert.False(Active("RewardedVideoDialogue_Plane"));
+        Do("wait 125", "wait 1.6");
+        Assert.True(Active("inappDialogue_fail"));
+        Do("click Gameplay_Script_Handler.InApp_Dialogue_Cross", "wait 2");
+        Assert.True(Active("level_fail"));
+        Assert.False(Active("inappDialogue_fail"));
+    }
+
+    [Fact]
+    public void PlaneReviveTimerFailsTheLevelOnce()
+    {
+        Flying();
+        Do("wait 250");
+        Assert.True(Active("RewardedVideoDialogue_Plane"));
+        Do("wait 11");
+        Assert.True(Active("level_fail"));
+        Do("wait 1");
+        Assert.False(Active("RewardedVideoDialogue_Plane"));
     }
 
     [Fact]
@@ -458,6 +475,8 @@ public class GameplayTests : Play
         Assert.False(Get<Button>("boostButton").interactable);
         Do("wait 2");
         Assert.True(Get<Button>("boostButton").interactable);
+        Do("click Gameplay_Script_Handler.PlaneBoostButton");
+        Assert.True(plane.isBoost);
         Do("click Gameplay_Script_Handler.PlaneBrakeApplied");
         Assert.True(plane.isPlaneBrake);
         Do("click Gameplay_Script_Handler.PlaneBrakeRelease", "value planeCamButton true");
@@ -594,13 +613,35 @@ public class GameplayTests : Play
         Flying();
         MeshRenderer[] lights = Enumerable.Range(0, 4).Select(i => Get<MeshRenderer>("runwayLight" + i)).ToArray();
         float angle = Obj("rotatingyaxis").transform.eulerAngles.y;
-        Do("wait 0.11");
-        Assert.True(lights[0].enabled && lights[1].enabled);
-        Assert.False(lights[2].enabled);
-        Do("wait 0.2");
-        Assert.True(lights[0].enabled);
-        Assert.False(lights[1].enabled || lights[2].enabled || lights[3].enabled);
-        Assert.Equal(angle + 0.5f * 16, Obj("rotatingyaxis").transform.eulerAngles.y);
+        bool allLit = false, firstLit = false;
+        for (int frame = 0; frame < 25; frame++)
+        {
+            Do("wait 0.02");
+            allLit |= lights.All(l => l.enabled);
+            firstLit |= lights[0].enabled && lights.Count(l => l.enabled) == 1;
+        }
+        Assert.True(allLit && firstLit);
+        Assert.Equal(angle + 0.5f * 25, Obj("rotatingyaxis").transform.eulerAngles.y);
+    }
+
+    [Fact]
+    public void TheStartRefusesWhatOnlyThePurchaseOrAnOpenButtonGives()
+    {
+        Menu();
+        Do("click UnityEngine.PlayerPrefs.SetInt DoubleTime 1", "click AdsUtility.removeAds", "click VehicleSelection.UnlockAllCarMech",
+            "click VehicleSelection.UnlockAllBikeMech", "click VehicleSelection.UnlockAllPlaneMech", "click VehicleSelection.UnlockAllTruckMech",
+            "click MyStoreHandler.setTotalCoins 99999", "click Menus_Script_Handler.playButton", "click Menus_Script_Handler.ChallengeModeActive",
+            "click Menus_Script_Handler.PlayLevel_challenge 3");
+        Assert.Equal(7, lines.Count(l => l.StartsWith("no button calls ")));
+        Assert.True(Printed("levelChalange_Parent is not interactable") && Printed("level_challenge3 is not interactable"));
+        Assert.False(AdsUtility.areAdsRemoved() || Active("ChallengeModeScreen"));
+        Assert.Equal(new[] { 0, 0, 0, 0, 0, 0 }, new[] { Pref("DoubleTime"), Pref("totalCoins_Earned"), Pref("unLockCar4"), Pref("unLockBike4"),
+            Pref("unLockPlane3"), Pref("unLockTruck3") });
+        Assert.DoesNotContain("scene Level1", lines);
+        Flying();
+        Do("click Gameplay_Script_Handler.PlaneBoostButton", "wait 4.1", "click Gameplay_Script_Handler.PlaneBoostButton");
+        Assert.True(Printed("boostButton is not interactable"));
+        Assert.False(Get<AeroplaneController>("Vehicle4").isBoost);
     }
 
     [Fact]
@@ -661,9 +702,12 @@ public class GameplayTests : Play
     public void ChallengeWinUnlocksTheNextChallengeUpToFour()
     {
         Menu();
+        UnlockLevels(5);
         for (int level = 1; level <= 4; level++)
         {
-            Do("click Menus_Script_Handler.ChallengeModeActive", "click Menus_Script_Handler.PlayLevel_challenge " + level, "wait 2.1");
+            int from = lines.Count;
+            Do("click Menus_Script_Handler.playButton", "click Menus_Script_Handler.ChallengeModeActive",
+                "click Menus_Script_Handler.PlayLevel_challenge " + level, "wait 2.1");
             Assert.True(Active("ChallengeLevel" + level));
             Assert.Equal("Challenge " + level + ": park before the time runs out.", Get<Text>("objectives").text);
             Do("click Gameplay_Script_Handler.Ok_dailoug_pressed");
@@ -672,6 +716,9 @@ public class GameplayTests : Play
             Do("wait 4.1");
             Assert.True(Active("level_complete"));
             Assert.Equal(level == 4 ? 4 : level + 1, Pref(GameConstant.unlockLevel_challengPrefs));
+            string[] logged = lines.Skip(from).Where(l => l.StartsWith("analytics: completed ChallengeMode Level ")).ToArray();
+            Assert.Equal("analytics: completed ChallengeMode Level " + level, logged[0]);
+            Assert.True(level == 4 || logged[1].EndsWith(" " + (level + 1)));
             Do("click Gameplay_Script_Handler.home", "wait 0.1");
         }
     }

@@ -110,9 +110,11 @@ public class MenuTests : Play
     public void ChallengeModeShowsUnlockedChallengesAndLoadsOne()
     {
         Menu();
+        UnlockLevels(5);
         PELDERIXInAppPurchases.paidByTest = true;
         Do("click Menus_Script_Handler.playButton", "click Menus_Script_Handler.UnlockChalangeLevelsButtonPressed");
         PELDERIXInAppPurchases.paidByTest = false;
+        Assert.True(Active("unlockAllButton") && Active("rewardedAdsButton"));
         Do("click Menus_Script_Handler.ChallengeModeActive");
         Assert.True(Active("ChallengeModeScreen"));
         Assert.True(Get<Button>("level_challenge4").interactable);
@@ -124,11 +126,13 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void ChallengeButtonsStayLockedWithoutUnlocks()
+    public void OnlyTheFirstChallengeIsOpenFromAFreshStart()
     {
         Menu();
+        UnlockLevels(5);
         Do("click Menus_Script_Handler.playButton", "click Menus_Script_Handler.ChallengeModeActive");
-        Assert.All(Enumerable.Range(1, 4), i => Assert.False(Get<Button>("level_challenge" + i).interactable));
+        Assert.True(Get<Button>("level_challenge1").interactable);
+        Assert.All(Enumerable.Range(2, 3), i => Assert.False(Get<Button>("level_challenge" + i).interactable));
     }
 
     [Fact]
@@ -169,6 +173,9 @@ public class MenuTests : Play
         Assert.Equal(3, GameConstant.vehicle_no);
         Assert.Equal(1, GameConstant.Grey_carTexture_no);
         Assert.True(Active("main_menu_screen"));
+        Do("click VehicleSelection.Bike_SelectButton 3", "click VehicleSelection.Plane_SelectButton 1");
+        Assert.Equal(3, GameConstant.Bike_Texture_no);
+        Assert.Equal(1, GameConstant.Plane_Texture_no);
     }
 
     [Fact]
@@ -179,6 +186,11 @@ public class MenuTests : Play
         Assert.Contains("scene Level1", lines);
         Assert.Equal(1, Pref(GameConstant.VehicleModePref));
         Assert.False(GameConstant.isFreeMod);
+        Do("wait 2.1");
+        Assert.True(Active("objective_dailoug"));
+        Assert.Equal("Enjoy Free Ride!", Get<Text>("objectives").text);
+        Do("click Gameplay_Script_Handler.Ok_dailoug_pressed");
+        Assert.True(Active("countDown"));
     }
 
     [Fact]
@@ -258,8 +270,12 @@ public class MenuTests : Play
         Assert.True(Printed("browser opens https://play.google.com/store/apps/developer?id=Sample+Studio"));
         Assert.True(Printed("browser opens http://samplestudio.example/privacy/"));
         Assert.True(Active("Store_Dialoug"));
-        Do("click Menus_Script_Handler.StoreDeActiveButton");
+        Do("click Menus_Script_Handler.StoreDeActiveButton", "click Menus_Script_Handler.aboutUsDialoug true");
         Assert.False(Active("Store_Dialoug"));
+        Assert.True(Active("aboutUs_Dialoug"));
+        Assert.StartsWith("Sample Studio", Get<Text>("aboutUs_Text_UI").text);
+        Do("click Menus_Script_Handler.aboutUsDialoug false");
+        Assert.False(Active("aboutUs_Dialoug"));
     }
 
     [Fact]
@@ -347,7 +363,8 @@ public class MenuTests : Play
         EarnCoins(2);
         Do("click MyStoreHandler.disableStore", "click MyStoreHandler.showRewardedAd");
         Assert.Equal(200, MyStoreHandler.myStoreInstance.getTotalCoins());
-        Do("click MyStoreHandler.buyInApp 2");
+        Do("click MyStoreHandler.buyInApp 2", "click MyStoreHandler.buyInApp 3", "click MyStoreHandler.buyInApp 4");
+        Assert.Equal(3, lines.Count(l => l.StartsWith("billing: the store asks to pay for coins_pack_") && l.EndsWith(": not paid")));
         Assert.False(Active("inAppSheet"));
         Assert.Equal(200, Pref("totalCoins_Earned"));
         PELDERIXInAppPurchases.paidByTest = true;
