@@ -174,6 +174,10 @@ public static partial class Scenes
         garage.BikeSelectButtons = Objects("BikeSelectButton", 1, 4);
         garage.PlaneSelectButtons = Objects("PlaneSelectButton", 1, 3);
         garage.TruckSelectButtons = Objects("TruckSelectButton", 1, 3);
+        SelectButtons(garage.CarSelectButtons, "VehicleSelection.SelectButton");
+        SelectButtons(garage.BikeSelectButtons, "VehicleSelection.Bike_SelectButton");
+        SelectButtons(garage.PlaneSelectButtons, "VehicleSelection.Plane_SelectButton");
+        SelectButtons(garage.TruckSelectButtons, "VehicleSelection.Truck_SelectButton");
         garage.xps = new[] { 0, 0, 3000, 5000 };
         garage.xps_bike = new[] { 0, 1000, 2000, 3000 };
         garage.xps_plane = new[] { 0, 2000, 4000 };
@@ -189,6 +193,9 @@ public static partial class Scenes
         coins.vehicleRev = Objects("vehicleRev", 0, 4);
         foreach (GameObject rev in coins.vehicleRev.Skip(1)) With<AudioSource>(rev).enabled = false;
         With<AudioSource>(coins.vehicleRev[0]);
+        buttons["VehicleSelection_Handler.selectCurrentCar"] = With<Button>(Obj("selectButton")).gameObject;
+        buttons["VehicleSelection_Handler.SelectionButtonEvent Left"] = With<Button>(Obj("leftButton")).gameObject;
+        buttons["VehicleSelection_Handler.SelectionButtonEvent Right"] = With<Button>(Obj("rightButton")).gameObject;
         Wire(coins);
 
         Volume(menu.volumeSilder_ref, () => SoundManager_Script._instance.changeVolume());
@@ -198,7 +205,18 @@ public static partial class Scenes
             "rateusdialogue", "ExitRewardDialogue", "Store_Dialoug", "bikeParent", "planeParent", "truckParent", "bikeControls",
             "planeControls", "truckControls", "Lockeddialoge", "Bike_Lockeddialoge", "Plane_Lockeddialoge", "Truck_Lockeddialoge",
             "notEnoughCash", "vehicleSelectionObject", "carLocked", "insufficientCoins", "colorPicker0", "colorPicker1",
-            "colorPicker2", "colorPicker3", "colorPicker4");
+            "colorPicker2", "colorPicker3", "colorPicker4", "leftButton");
+    }
+
+    /// <summary>The garage shows one select button of a kind at a time; button N selects vehicle N-1.</summary>
+    static void SelectButtons(GameObject[] selects, string call)
+    {
+        for (int i = 0; i < selects.Length; i++)
+        {
+            With<Button>(selects[i]);
+            selects[i].SetActive(i == 0);
+            buttons[call + " " + i] = selects[i];
+        }
     }
 
     /// <summary>The editor's On Value Changed: the slider calls the sound manager that plays.</summary>

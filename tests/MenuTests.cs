@@ -169,13 +169,28 @@ public class MenuTests : Play
         Assert.Equal(1000, Pref("XP"));
         Assert.Equal(1, Pref("unLockBike2"));
         Assert.True(Active("BikeSelectButton2"));
-        Do("click VehicleSelection.SelectButton 3");
-        Assert.Equal(3, GameConstant.vehicle_no);
-        Assert.Equal(1, GameConstant.Grey_carTexture_no);
+        Do("click VehicleSelection.Bike_SelectButton 1");
         Assert.True(Active("main_menu_screen"));
-        Do("click VehicleSelection.Bike_SelectButton 3", "click VehicleSelection.Plane_SelectButton 1");
-        Assert.Equal(3, GameConstant.Bike_Texture_no);
-        Assert.Equal(1, GameConstant.Plane_Texture_no);
+        Do("click VehicleSelection.CarsActive", "click VehicleSelection.OnNextButton", "click VehicleSelection.SelectButton 1",
+            "click VehicleSelection.Plane_SelectButton 0");
+        Assert.Equal(1, GameConstant.vehicle_no);
+        Assert.Equal(1, GameConstant.Bike_Texture_no);
+    }
+
+    [Fact]
+    public void TheStartRefusesALockedVehicle()
+    {
+        Menu();
+        Do("click VehicleSelection_Handler.SelectionButtonEvent Left", "click VehicleSelection_Handler.initializeData",
+            "click VehicleSelection_Handler.SelectionButtonEvent Right", "click VehicleSelection_Handler.selectCurrentCar",
+            "click VehicleSelection_Handler.selectCurrentCar", "wait 2.1");
+        Assert.True(Printed("leftButton is not interactable") && Printed("selectButton is not interactable"));
+        Assert.Equal(0, Pref("Car1 Color"));
+        Assert.DoesNotContain("scene Level1", lines);
+        Do("click VehicleSelection.OnNextButton", "click VehicleSelection.OnNextButton", "click VehicleSelection.SelectButton 2",
+            "click VehicleSelection.Bike_SelectButton 1");
+        Assert.True(Printed("CarSelectButton3 is not interactable") && Printed("BikeSelectButton2 is not interactable"));
+        Assert.Equal(0, GameConstant.vehicle_no + GameConstant.Bike_Texture_no);
     }
 
     [Fact]
