@@ -152,6 +152,10 @@ public static partial class Scenes
         for (int i = 1; i <= 4; i++) buttons["Menus_Script_Handler.PlayLevel_challenge " + i] = menu.level_challenge[i - 1];
         buttons["Menus_Script_Handler.ChallengeModeActive"] = menu.levelChalange_Parent;
         With<Image>(Obj("privacyButton"));
+        // This build is the Vital store's, as its splash movie is: its privacy link and icon come first.
+        menu.vitalStore = true;
+        menu.privacyLinks = new[] { "vital", "gss", "titan", "whiplash", "tgf" }.Select(s => "http://samplestudio.example/privacy/" + s + "/").ToArray();
+        menu.privacyImages = Assets<Sprite>("privacyImage", 5);
         menu.fb_Link = "https://facebook.example/samplestudio";
         menu.youTube_Link = "https://youtube.example/samplestudio";
         menu.twitterLink = "https://twitter.example/samplestudio";

@@ -346,7 +346,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
         planecontroler.gameObject.GetComponent<Rigidbody>().isKinematic = false;
         timeBar.transform.GetChild(0).GetComponent<TimeScript>().TimerVal += 120;
         PlaneControlsActive();
-        countDown_car.SetActive(true);
+        countDown_car.SetActive(false);
     }
 
     void Awake()
@@ -767,7 +767,7 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
         if (SoundManager_Script._instance != null)
             SoundManager_Script._instance.gameObject.GetComponent<AudioListener>().enabled = false;
         // The pause dialog shows at once, while the slow-down and interstitial request follow 0.5
-        // s later.
+        // s later, if it is still open.
         StartCoroutine(delayedTimeScaler_Pause());
         pause_dailoug.SetActive(true);
         if (GameConstant.vehicleNo == 4)
@@ -780,7 +780,9 @@ public class Gameplay_Script_Handler : MonoBehaviour, IGSSInAppPurchases, Reward
     {
         yield return new WaitForSeconds(0.5f);
         // Same near-zero scale as the fail/complete path, so scaled waits barely advance while
-        // paused.
+        // paused. A resume within the half second has closed the dialog and keeps the game running.
+        if (!pause_dailoug.activeSelf)
+            yield break;
         Time.timeScale = 0.00001f;
         Debug.Log("Interstitial Call Sent Now Show Ad = Pause Interstitial");
         AdsUtility.showAd();

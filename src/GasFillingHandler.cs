@@ -22,8 +22,8 @@ public class GasFillingHandler : MonoBehaviour {
 	bool once;
 	void Start ()
 	{
-		// Cached at start and read again just before the deduction, so XP gained or spent
-		// elsewhere during the cut-scene is not lost.
+		// Cached at start and read again when a refuel starts and just before the deduction, so
+		// XP gained or spent elsewhere in the level is not lost.
 		xp = PlayerPrefs.GetInt ("XP", 0);
 	}
 	void OnTriggerEnter(Collider col)
@@ -47,6 +47,7 @@ public class GasFillingHandler : MonoBehaviour {
 	/// </summary>
 	IEnumerator GasFillingStart()
 	{
+		xp = PlayerPrefs.GetInt ("XP", 0);
 		if (xp >= 100) {
 			Gameplay_Script_Handler.gsh.isPlaneCrashed = false;
 			once = true;

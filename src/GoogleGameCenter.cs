@@ -206,14 +206,12 @@ public class GoogleGameCenter : MonoBehaviour {
 					if (ok && lb.scores != null && lb.scores.Length > 0) {
 					Social.LoadUsers(new string[] { lb.scores[0].userID }, (users) =>{
 					string msg = "Leaderboard loading: " + lb.title +" count = " + lb.scores.Length;
-					IUserProfile myself = users[0];
+					IUserProfile myself = users.Length > 0 ? users[0] : null;
 					IScore myScore = lb.scores[0];
 					msg += "\n"+ myScore.formattedValue + " by " + (myself != null ? myself.userName : "**unk_" + myScore.userID + "**");
 					Debug.Log(msg);
-					topScoreInfo.name = myself.userName;
-					// Parses the formatted display text, so a format containing non-digits throws
-					// here.
-					topScoreInfo.score = System.Convert.ToInt64(myScore.formattedValue);
+					topScoreInfo.name = myself != null ? myself.userName : "**unk_" + myScore.userID + "**";
+					topScoreInfo.score = myScore.value;
 					Debug.Log("Top User Fetched with UserName:::"+topScoreInfo.name +" Having Score:: "+ topScoreInfo.score);
 										
 				});

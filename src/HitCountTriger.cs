@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 /// <summary>
 /// Each collision costs 5% health in normal mode (ModePref 0) unless damage is switched off.
+/// Once health is gone, further collisions cost nothing until a revive restores it.
 /// </summary>
 public class HitCountTriger : MonoBehaviour
 {
@@ -11,6 +12,8 @@ public class HitCountTriger : MonoBehaviour
 
 		void OnTriggerEnter (Collider col)
 		{
+		if (Gameplay_Script_Handler.gsh.healthBar.transform.GetChild (0).GetComponent<Image> ().fillAmount <= 0)
+			return;
 		if (!Gameplay_Script_Handler.gsh.isRemoveDamage && PlayerPrefs.GetInt(GameConstant.ModePref,0)==0) {
 			
 			// Vehicles 0 and 1 take damage from any collider; vehicles 2 and 3 only from objects

@@ -161,7 +161,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        Application.OpenURL("http://samplestudio.example/privacy/");
+        Application.OpenURL(currentPrivacyLink);
 
     }
     // Use this for initialization
@@ -779,7 +779,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
         ModeSelectionScreen.SetActive(true);
         FreeModeScreen.SetActive(false);
         ChallengeModeScreen.SetActive(false);
-        inLevelSelection = false;
+        inLevelSelection = true;
 	}
     public void OpenModeBackButton()
     {
@@ -791,7 +791,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases,RewardedVi
         ModeSelectionScreen_OpenWorld.SetActive(false);
         FreeModeScreen.SetActive(false);
         ChallengeModeScreen.SetActive(false);
-        inLevelSelection = false;
+        inLevelSelection = true;
     }
 
 

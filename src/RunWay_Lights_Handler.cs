@@ -29,6 +29,7 @@ public class RunWay_Lights_Handler : MonoBehaviour {
             {
                 transform.GetChild(i).gameObject.GetComponent<MeshRenderer>().enabled = false;
             }
+            yield return null;
             StartCoroutine(Delayed_RunWayLight());
 
         }

@@ -170,6 +170,7 @@ public class SoundManager_Script : MonoBehaviour {
     {
         transform.GetChild(4).GetComponent<AudioSource>().clip = rainSound;
         transform.GetChild(4).GetComponent<AudioSource>().volume = 1;
+        transform.GetChild(4).GetComponent<AudioSource>().Play();
     }
 
     public void cashAddupSound()

@@ -6,6 +6,8 @@ public class dummyPlaneActive : MonoBehaviour
 {
     public GameObject dummyPlane, realPlane, levelendCam,collectCheckPointText;
 
+    private bool isParked;
+
     /// <summary>
     /// While the player stays inside, the fill rises 0.01 per physics step. That is about 100 steps
     /// from empty to full. The Image keeps fillAmount within 0 to 1.
@@ -16,9 +18,11 @@ public class dummyPlaneActive : MonoBehaviour
         if (col.CompareTag("Player"))
         {
 
-            if (Gameplay_Script_Handler.gsh.parkingFiller.GetComponent<UnityEngine.UI.Image>().fillAmount == 1)
+            if (Gameplay_Script_Handler.gsh.parkingFiller.GetComponent<UnityEngine.UI.Image>().fillAmount == 1 && !isParked)
             {
                 StartCoroutine(LevelCompleteEvent());
+                // Starts the landing once while the player stays on a full bar.
+                isParked = true;
             }
             else
             {

@@ -265,6 +265,8 @@ public class GameplayTests : Play
         Assert.False(Active("pause_dailoug"));
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Get<AudioSource>("Music").isPlaying);
+        Do("key Escape", "click Gameplay_Script_Handler.resume_game_play", "wait 0.6");
+        Assert.Equal(1f, Time.timeScale);
         Do("key Escape", "wait 0.6", "click Gameplay_Script_Handler.restart_game_play");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(2, lines.Count(l => l == "scene Level1"));

@@ -283,7 +283,7 @@ public class MenuTests : Play
         Assert.True(Printed("store: the game's rating page opens"));
         Assert.True(Printed("mail: a feedback mail to support@samplestudio.example"));
         Assert.True(Printed("browser opens https://play.google.com/store/apps/developer?id=Sample+Studio"));
-        Assert.True(Printed("browser opens http://samplestudio.example/privacy/"));
+        Assert.True(Printed("browser opens http://samplestudio.example/privacy/vital/"));
         Assert.True(Active("Store_Dialoug"));
         Do("click Menus_Script_Handler.StoreDeActiveButton", "click Menus_Script_Handler.aboutUsDialoug true");
         Assert.False(Active("Store_Dialoug"));
@@ -440,6 +440,8 @@ public class MenuTests : Play
         Assert.Same(sound, Object.FindObjectsOfType<SoundManager_Script>().Single());
         Do("click SoundManager_Script.dingSoundEffect");
         Assert.Equal("dingSound", Get<AudioSource>("Effects").clip.name);
+        Do("click SoundManager_Script.playRainMusic_Sound");
+        Assert.True(Get<AudioSource>("Rain").isPlaying);
         Do("click SoundManager_Script.gp_Sound_Stop");
         Assert.False(Get<AudioSource>("Music").isPlaying);
     }
